@@ -652,7 +652,9 @@ namespace FontMaker
         private void cboFont_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Any change to font, size or level clears the save path, so the file name built in
-            // btnSavePos_Click always matches the current options.
+            // btnSavePos_Click always matches the current options. The choice is written to Settings
+            // here, because a DropDownList raises no TextChanged for its Text binding under Mono.
+            ((ComboBox)sender).DataBindings["Text"].WriteValue();
             this.tbSavePos.Clear();
         }
         #endregion
