@@ -450,6 +450,7 @@ namespace FontMaker
                     break;
                 }
             }
+            g.Dispose();
             return BmpStr;
         }
         #endregion
@@ -517,8 +518,11 @@ namespace FontMaker
             }
             finally
             {
-                fs.Close();
-                fs.Dispose();
+                if (fs != null)
+                {
+                    fs.Close();
+                    fs.Dispose();
+                }
                 btnShowTest.Enabled = true;
             }
         }

@@ -133,6 +133,9 @@ namespace FontMaker.Tests
         {
             Load(Level1());
             Assert.Equal("QJZ_0_0.fnt (4325字)", Get<Label>("lblTestFont").Text);
+
+            Get<OpenFileDialog>("openFileDialog").FileName = Path.Combine(Dir, "deleted.fnt");
+            Assert.Contains("错误", Click("btnLoadFont_Click"));
         }
 
         [Fact]
