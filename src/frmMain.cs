@@ -321,8 +321,8 @@ namespace FontMaker
             int FontHeadDataSize = Marshal.SizeOf(typeof(Font_Head_Data));
             // Bytes per glyph. At 16×16, a half-width glyph is 8×16/8 = 16 bytes and a full-width
             // one is 32 bytes. At 32×32 they are 64 and 128.
-            int c1 = FontWidth / 2 * FontHeight / 8;
-            int c2 = FontWidth * FontHeight / 8;
+            int iHalfWidthLen = FontWidth / 2 * FontHeight / 8;
+            int iFullWidthLen = FontWidth * FontHeight / 8;
             if (WordHex == 0)
             {
                 return -1;
@@ -330,26 +330,26 @@ namespace FontMaker
             else if (WordHex <= 126)
             {
                 // For 'A' (0x41 = 65) at 16×16 this gives 42 + (65-32)×16 = 570.
-                return FontHeadDataSize + (WordHex - 32) * c1;
+                return FontHeadDataSize + (WordHex - 32) * iHalfWidthLen;
             }
             else if (0xA1A1 <= WordHex && WordHex <= 0xA3FE)
             {
                 // 95 ASCII entries come first. At 16×16, 0xA1A1 falls at 42 + 95×16 = 1562.
-                return FontHeadDataSize + (127 - 32) * c1 + ((WordHex >> 8) - 0xA1) * 94 * c2 + ((WordHex & 0xFF) - 0xA1) * c2;
+                return FontHeadDataSize + (127 - 32) * iHalfWidthLen + ((WordHex >> 8) - 0xA1) * 94 * iFullWidthLen + ((WordHex & 0xFF) - 0xA1) * iFullWidthLen;
             }
             else if (0xA6A1 <= WordHex && WordHex <= 0xA7FE)
             {
                 // Skips the 3 rows A1–A3 before counting from row A6.
-                return FontHeadDataSize + (127 - 32) * c1 + (0xA3 - 0xA1 + 1) * 94 * c2 + ((WordHex >> 8) - 0xA6) * 94 * c2 + ((WordHex & 0xFF) - 0xA1) * c2;
+                return FontHeadDataSize + (127 - 32) * iHalfWidthLen + (0xA3 - 0xA1 + 1) * 94 * iFullWidthLen + ((WordHex >> 8) - 0xA6) * 94 * iFullWidthLen + ((WordHex & 0xFF) - 0xA1) * iFullWidthLen;
             }
             else if (0xB0A1 <= WordHex && WordHex <= 0xD7FE)
             {
                 // Skips rows A1–A3 and A6–A7, 5 rows in all, before counting from row B0.
-                return FontHeadDataSize + (127 - 32) * c1 + (0xA3 - 0xA1 + 1) * 94 * c2 + (0xA7 - 0xA6 + 1) * 94 * c2 + ((WordHex >> 8) - 0xB0) * 94 * c2 + ((WordHex & 0xFF) - 0xA1) * c2;
+                return FontHeadDataSize + (127 - 32) * iHalfWidthLen + (0xA3 - 0xA1 + 1) * 94 * iFullWidthLen + (0xA7 - 0xA6 + 1) * 94 * iFullWidthLen + ((WordHex >> 8) - 0xB0) * 94 * iFullWidthLen + ((WordHex & 0xFF) - 0xA1) * iFullWidthLen;
             }
             else if (0xD8A1 <= WordHex && WordHex <= 0xF7FE)
             {
-                return FontHeadDataSize + (127 - 32) * c1 + (0xA3 - 0xA1 + 1) * 94 * c2 + (0xA7 - 0xA6 + 1) * 94 * c2 + (0xD7 - 0xB0 + 1) * 94 * c2 + ((WordHex >> 8) - 0xD8) * 94 * c2 + ((WordHex & 0xFF) - 0xA1) * c2;
+                return FontHeadDataSize + (127 - 32) * iHalfWidthLen + (0xA3 - 0xA1 + 1) * 94 * iFullWidthLen + (0xA7 - 0xA6 + 1) * 94 * iFullWidthLen + (0xD7 - 0xB0 + 1) * 94 * iFullWidthLen + ((WordHex >> 8) - 0xD8) * 94 * iFullWidthLen + ((WordHex & 0xFF) - 0xA1) * iFullWidthLen;
             }
             return -1;
         }
