@@ -70,10 +70,10 @@ namespace FontMaker.Tests
         string Level2Of32() => level2File32 ?? (level2File32 = Generate(1, 1));
 
         // A cancelled dialog keeps the file name it was given, so the handler loads that file.
-        void Load(string path)
+        List<string> Load(string path)
         {
             Get<OpenFileDialog>("openFileDialog").FileName = path;
-            Click("btnLoadFont_Click");
+            return Click("btnLoadFont_Click");
         }
 
         [Fact]
@@ -134,8 +134,7 @@ namespace FontMaker.Tests
             Load(Level1());
             Assert.Equal("QJZ_0_0.fnt (4325字)", Get<Label>("lblTestFont").Text);
 
-            Get<OpenFileDialog>("openFileDialog").FileName = Path.Combine(Dir, "deleted.fnt");
-            Assert.Contains("错误", Click("btnLoadFont_Click"));
+            Assert.Contains("错误", Load(Path.Combine(Dir, "deleted.fnt")));
         }
 
         [Fact]
